@@ -6,8 +6,8 @@ namespace GoldenSharp
     public class CompilerError
     {
         /// <summary>
-        /// This constructor copies the compiler's fields into a serializable form. IsWarning is not
-        /// copied, so it stays false.
+        /// This constructor copies the compiler's fields into a serializable form; the public one
+        /// adds IsWarning.
         /// </summary>
         private CompilerError(string fileName, int line, int column, string errorNumber, string errorText)
         {
@@ -23,6 +23,7 @@ namespace GoldenSharp
         /// </summary>
         public CompilerError(System.CodeDom.Compiler.CompilerError error) : this(error.FileName, error.Line, error.Column, error.ErrorNumber, error.ErrorText)
         {
+            this.IsWarning = error.IsWarning;
         }
 
         public int Column { get; set; }

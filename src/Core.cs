@@ -1,4 +1,3 @@
-using Karmian.Common;
 using Karmian.Core;
 using Karmian.Framework.Common;
 

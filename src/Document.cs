@@ -1,5 +1,5 @@
 using GoldenSharp.Properties;
-using Dalritia.Core.Shin;
+using Karmian.Core.Shin;
 using System;
 using System.Collections.Generic;
 using System.CodeDom.Compiler;

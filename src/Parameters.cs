@@ -1,6 +1,5 @@
 namespace GoldenSharp
 {
-    using Dalritia.Data;
     using System;
     using System.ComponentModel;
     using System.Drawing;

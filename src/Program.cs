@@ -6,7 +6,6 @@ using Karmian.Core;
 using Karmian.WinForms;
 using Karmian.WinForms.Common;
 using GoldenSharp.Forms;
-using Karmian.Core.Net;
 
 namespace GoldenSharp
 {

@@ -62,6 +62,8 @@ namespace GoldenSharp.Common
 
             codePill = KarmianSerialization.BinaryDeserialize<CodePill>(fileName);
             codePill.FileName = fileName;
+            codePill.IsNew = false;
+            codePill.Documents.ToList().ForEach(c => c.MarkAsSaved());
 
             return true;
         }
@@ -105,7 +107,7 @@ namespace GoldenSharp.Common
                 {
                     var refAssemblyName = refAssembly.Assembly.ManifestModule.Name;
                     File.WriteAllBytes(Parameters.Path + refAssemblyName, refAssembly.Data);
-                    compilerParameters.ReferencedAssemblies.Add(refAssemblyName);
+                    compilerParameters.ReferencedAssemblies.Add(Parameters.Path + refAssemblyName);
                 }
             }
 
@@ -125,7 +127,7 @@ namespace GoldenSharp.Common
             foreach (System.CodeDom.Compiler.CompilerError error in result.Errors)
             {
                 error.Line -= 1;
-                errList.Add(new Common.CompilerError(error));
+                errList.Add(new CompilerError(error));
             }
 
             OnBuild(new BuildEventArgs(errList));
@@ -143,8 +145,9 @@ namespace GoldenSharp.Common
                         MessageBoxButtons.YesNoCancel))
                 {
                     case DialogResult.Yes:
-                        Documents.ToList().ForEach(c => c.Cleanup());
-                        return Save();
+                        var saved = Save();
+                        if (saved) Documents.ToList().ForEach(c => c.Cleanup());
+                        return saved;
                     case DialogResult.No:
                         return true;
                 }
@@ -167,6 +170,7 @@ namespace GoldenSharp.Common
                 if (IsNew) return SaveAs();
                 KarmianSerialization.BinarySerialize(this, FileName);
                 IsNew = false;
+                Documents.ToList().ForEach(c => c.MarkAsSaved());
                 OnStateChanged(EventArgs.Empty);
 
                 return true;
@@ -186,6 +190,7 @@ namespace GoldenSharp.Common
                 KarmianSerialization.BinarySerialize(this, dialog.FileName);
                 FileName = dialog.FileName;
                 IsNew = false;
+                Documents.ToList().ForEach(c => c.MarkAsSaved());
                 OnStateChanged(EventArgs.Empty);
                 return true;
             }

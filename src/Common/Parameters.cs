@@ -77,7 +77,7 @@ namespace GoldenSharp.Common
 
                 // Icon
                 if (Type != CompilationType.Library && Icon!=null)
-                    options += String.Format(" /win32icon:{0}", MainIcon);
+                    options += String.Format(" /win32icon:\"{0}\"", MainIcon);
 
                 // Type
                 if (Type == CompilationType.WinForms)
@@ -106,8 +106,7 @@ namespace GoldenSharp.Common
         {
             get
             {
-                // Example: a Path of C:\Out\ gives C:\Out\mainicon.ico. Because the path is not
-                // quoted, a space in it splits the /win32icon argument.
+                // Example: a Path of C:\Out\ gives C:\Out\mainicon.ico.
                 return Path + "mainicon.ico";
             }
         }

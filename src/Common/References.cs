@@ -176,6 +176,7 @@ namespace GoldenSharp.Common
         /// Holds the assembly picked in the editor; when null, the getter rebuilds one from Data on
         /// every read without caching it.
         /// </summary>
+        [NonSerialized]
         private Assembly _assembly;
 
         #endregion

@@ -4,7 +4,7 @@ namespace GoldenSharp.Forms {
     using System.Linq;
     using System.Windows.Forms;
 
-    using Dalritia.Framework;
+    using Karmian.Framework;
 
     using GoldenSharp.Common;
 
@@ -165,7 +165,7 @@ namespace GoldenSharp.Forms {
             set {
                 if (this._currentDocument != null) {
                     this._currentDocument.StateChanged -= this.StateChanged;
-                    this._currentDocument.TextChanged -= this.CurrentDocumentTextChanged;
+                    this._currentDocument.TextChanged -= this._currentDocument_TextChanged;
                 }
                 this._currentDocument = value;
                 this._currentDocument.StateChanged += StateChanged;
