@@ -98,7 +98,6 @@ namespace GoldenSharp.Forms
             this.newProjectMenuItem.Click += new System.EventHandler(this.newProjectMenuItem_Click);
             this.openProjectMenuItem.Text = "&Open project...";
             this.openProjectMenuItem.Click += new System.EventHandler(this.openProjectMenuItem_Click);
-            this.saveMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
             this.saveMenuItem.Text = "&Save";
             this.saveMenuItem.Click += new System.EventHandler(this.saveMenuItem_Click);
             this.saveAsMenuItem.Text = "Save &As...";
@@ -126,30 +125,24 @@ namespace GoldenSharp.Forms
             this.buildProjectMenuItem,
             this.runMenuItem});
             this.buildMenuItem.Text = "&Build";
-            this.buildProjectMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.B)));
             this.buildProjectMenuItem.Text = "&Build";
             this.buildProjectMenuItem.Click += new System.EventHandler(this.buildProjectMenuItem_Click);
-            this.runMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F5;
             this.runMenuItem.Text = "&Run";
             this.runMenuItem.Click += new System.EventHandler(this.runMenuItem_Click);
             // 
             // documentTree
             // 
             this.documentTree.Dock = System.Windows.Forms.DockStyle.Left;
-            this.documentTree.HideSelection = false;
             this.documentTree.LabelEdit = true;
             this.documentTree.Name = "documentTree";
             this.documentTree.Size = new System.Drawing.Size(160, 400);
             // 
             // codeEditor
             // 
-            this.codeEditor.AcceptsTab = true;
             this.codeEditor.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.codeEditor.Font = new System.Drawing.Font("Courier New", 10F);
             this.codeEditor.Multiline = true;
             this.codeEditor.Name = "codeEditor";
-            this.codeEditor.ScrollBars = System.Windows.Forms.ScrollBars.Both;
-            this.codeEditor.WordWrap = false;
+            this.codeEditor.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.codeEditor.TextChanged += new System.EventHandler(this.codeEditor_TextChanged);
             // 
             // propertyTabs
@@ -179,7 +172,6 @@ namespace GoldenSharp.Forms
             this.textColumn,
             this.warningColumn});
             this.errorList.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.errorList.FullRowSelect = true;
             this.errorList.Name = "errorList";
             this.errorList.Size = new System.Drawing.Size(800, 120);
             this.errorList.View = System.Windows.Forms.View.Details;
@@ -187,7 +179,6 @@ namespace GoldenSharp.Forms
             this.columnColumn.Text = "Column";
             this.numberColumn.Text = "Number";
             this.textColumn.Text = "Text";
-            this.textColumn.Width = 480;
             this.warningColumn.Text = "Warning";
             // 
             // MainForm
