@@ -72,8 +72,6 @@ namespace GoldenSharp
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 Filename = dialog.FileName;
-                IsNew = false;
-                IsDirty = false;
                 using (var writer = new StreamWriter(dialog.FileName))
                 {
                     foreach (var s in Lines)
@@ -81,6 +79,8 @@ namespace GoldenSharp
                         writer.WriteLine(s);
                     }
                 }
+                IsNew = false;
+                IsDirty = false;
                 return true;
             }
             return false;
@@ -161,10 +161,12 @@ namespace GoldenSharp
 
         internal void Open()
         {
-            if (Close())
+            // The file is chosen first, so a cancelled dialog leaves the document and its history
+            // as they were.
+            var dialog = new OpenFileDialog { Filter = Resources.Document_DialogFilter, FileName = Filename };
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                var dialog = new OpenFileDialog { Filter = Resources.Document_DialogFilter, FileName = Filename };
-                if (dialog.ShowDialog() == DialogResult.OK)
+                if (Close())
                 {
                     var lines = new List<string>();
                     using (var reader = new StreamReader(dialog.FileName))
@@ -224,8 +226,8 @@ namespace GoldenSharp
             string lines;
             // The returned count is needed below to map error lines back to the editor.
             lineCount = DecodeLines(out lines);
-            // The assembly-info source is passed as the first source text, so it is numbered ahead
-            // of the user code.
+            // The assembly-info source is passed as the first source text, and each source text is
+            // compiled as a file of its own.
             var compilerResults = provider.CompileAssemblyFromSource(cp, GetAssembly(), lines);
 
             if (Parameters.Icon != null && Parameters.Type != CompilationType.Library)
@@ -236,11 +238,11 @@ namespace GoldenSharp
             List<CompilerError> errors = new List<CompilerError>();
             foreach (System.CodeDom.Compiler.CompilerError ce in compilerResults.Errors)
             {
-                // Each namespace becomes one "using" line ahead of the user's code, and the
-                // assembly-info block also ends in a newline. Subtracting namespaces + 1 maps the
-                // compiler's line back to the editor's line, e.g. 40 usings and a reported line 45
-                // give line 4.
-                ce.Line -= (lineCount + 1);
+                // Each namespace becomes one "using" line ahead of the user's code. Subtracting
+                // namespaces + 1 maps the compiler's line back to the editor's zero-based line,
+                // e.g. 40 usings and a reported line 45 give line 4. The assembly-info source is
+                // compiled as a file of its own with no usings ahead, so its lines only lose 1.
+                ce.Line -= ce.Line > lineCount ? lineCount + 1 : 1;
                 errors.Add(new CompilerError(ce));
             }
 
@@ -294,9 +296,10 @@ namespace GoldenSharp
 
         public void Run()
         {
-            if (Build())
+            if (Build() && Parameters.Type != CompilationType.Library)
             {
-                // The process is started only when the build produced no errors or warnings.
+                // The process is started only when the build produced no errors or warnings, and
+                // a library has no entry point to start.
                 System.Diagnostics.Process.Start(Parameters.Path+Parameters.FileName);
             }
         }

@@ -50,6 +50,13 @@ namespace GoldenSharp.Tests
             Assert.Equal(2, error.Line);
             Assert.Equal("CS1525", error.ErrorNumber);
             Assert.False(error.IsWarning);
+
+            var earlier = new GoldenSharp.Document();
+            earlier.AssemblyInfo.AssemblyVersion = "x";
+            earlier.BuildCompleted += (sender, e) => error = e.Errors.Single();
+            earlier.Build();
+            // AssemblyVersion stands on line 12 of the assembly-info source.
+            Assert.Equal(11, error.Line);
         }
 
         [Fact]
@@ -80,6 +87,9 @@ namespace GoldenSharp.Tests
             Build(library, true);
             var codePill = NewProject(CompilationType.Console, "class User { string text = Greeting.Text; public string Text { get { return text; } } }");
             codePill.References.Assemblies.Add(new ReferencedAssembly { Assembly = Assembly.ReflectionOnlyLoadFrom(Path.Combine(library.Parameters.Path.TrimEnd('\\'), "greeting.dll")) });
+            var cleared = new ReferencedAssembly { Assembly = codePill.References.Assemblies[0].Assembly };
+            cleared.Assembly = null;
+            codePill.References.Assemblies.Add(cleared);
 
             Assert.Empty(Build(codePill, true));
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,6 +41,9 @@ namespace GoldenSharp.Tests
                 Assert.Equal(2, form.documentTree.Nodes.Count);
                 Assert.Same(form.documentTree.Nodes[1], form.documentTree.SelectedNode);
                 Assert.Same(form.codePillHandle.CodePill.Documents[1], form.codePillHandle.CurrentDocument);
+
+                form.codePillHandle.CodePill.Documents.ResetItem(0);
+                Assert.Equal(2, form.documentTree.Nodes.Count);
             }
         }
 
@@ -56,6 +60,12 @@ namespace GoldenSharp.Tests
 
                 Assert.Same(main, form.codePillHandle.CurrentDocument);
                 Assert.Equal(main.Lines, form.codeEditor.Lines);
+
+                var raised = 0;
+                form.codePillHandle.StateChanged += (sender, e) => raised++;
+                main.IsDirty = true;
+                form.codePillHandle.CodePill.Documents[1].IsDirty = true;
+                Assert.Equal(1, raised);
             }
         }
 
@@ -70,6 +80,46 @@ namespace GoldenSharp.Tests
                     .Invoke(form.documentTree, new object[] { new NodeLabelEditEventArgs(node, "program") });
 
                 Assert.Equal("program", form.codePillHandle.CodePill.Documents[0].Title);
+            }
+        }
+
+        /// <summary>
+        /// Answers the next file dialog with the given file name.
+        /// </summary>
+        private static void AnswerFileDialog(string fileName)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                timer.Stop();
+                Controls(dialog).OfType<ComboBox>().First(c => c.Focused).Text = fileName;
+                Controls(dialog).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            };
+            timer.Start();
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        [Fact]
+        public void ExportWritesTheDocumentAndOnlyThenMarksItSaved()
+        {
+            using (var form = new MainForm(new string[0]))
+            {
+                form.Show();
+                AnswerFileDialog("/proc/export.cs");
+                Assert.ThrowsAny<IOException>(() => form.exportDocumentMenuItem.PerformClick());
+                Assert.True(form.codePillHandle.CodePill.IsDirty);
+
+                var fileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cs");
+                AnswerFileDialog(fileName);
+                form.exportDocumentMenuItem.PerformClick();
+                Assert.Equal(form.codeEditor.Lines, File.ReadAllLines(fileName));
+                Assert.False(form.codePillHandle.CodePill.IsDirty);
             }
         }
 

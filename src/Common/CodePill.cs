@@ -160,7 +160,7 @@ namespace GoldenSharp.Common
 
         public void Run()
         {
-            if (Build()) { Process.Start(Parameters.Path + Parameters.FileName); }
+            if (Build() && Parameters.Type != CompilationType.Library) { Process.Start(Parameters.Path + Parameters.FileName); }
         }
 
         public bool Save()

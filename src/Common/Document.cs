@@ -60,9 +60,11 @@ namespace GoldenSharp.Common
 
         public void CtrlZ() {
             // The first entry is never removed, so undo stops at the oldest version and
-            // TextChanged still fires with it.
+            // TextChanged still fires with it. An emptied history is seeded as Lines does.
             if (History.Count > 1)
                 History.RemoveAt(History.Count - 1);
+            else if (History.Count == 0)
+                SetLines(" ", 1);
             OnTextChanged(History[History.Count - 1]);
         } // void CtrlZ..
 
@@ -77,16 +79,16 @@ namespace GoldenSharp.Common
             var sfd = new SaveFileDialog {Filter = Properties.Resources.Document_DialogFilter};
             if (sfd.ShowDialog() == DialogResult.OK)
             {
-                // Each property setter raises StateChanged, so a successful save raises it three
-                // times, before and after the file is written.
-                IsNew = false;
-                IsDirty = false;
-
                 using (var sw = new StreamWriter(sfd.FileName))
                 {
                     foreach (var line in this.Lines)
                         sw.WriteLine(line);
                 }
+
+                // The flags are cleared only once the file is written. The IsDirty setter and the
+                // call below each raise StateChanged, so a successful save raises it twice.
+                IsNew = false;
+                IsDirty = false;
 
                 OnStateChanged(EventArgs.Empty);
                 return true;

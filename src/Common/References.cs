@@ -210,13 +210,17 @@ namespace GoldenSharp.Common
             {
                 // Bytes are read from disk at assignment so the reference still survives
                 // serialization after the source file moves; a null or location-less value clears
-                // Data but leaves _assembly as it was.
+                // both Data and the held assembly.
                 if (value != null && value.Location!=null)
                 {
                     Data = System.IO.File.ReadAllBytes(value.Location);
                     _assembly = value;
                 }
-                else Data = null;
+                else
+                {
+                    Data = null;
+                    _assembly = null;
+                }
             }
         }
 

@@ -164,11 +164,11 @@ namespace GoldenSharp.Forms {
 
             set {
                 if (this._currentDocument != null) {
-                    this._currentDocument.StateChanged -= this.StateChanged;
+                    this._currentDocument.StateChanged -= this._currentDocument_StateChanged;
                     this._currentDocument.TextChanged -= this._currentDocument_TextChanged;
                 }
                 this._currentDocument = value;
-                this._currentDocument.StateChanged += StateChanged;
+                this._currentDocument.StateChanged += this._currentDocument_StateChanged;
                 this._currentDocument.TextChanged += this._currentDocument_TextChanged;
                 this.OnCurrentDocument_Changed(EventArgs.Empty);
             }
@@ -244,7 +244,7 @@ namespace GoldenSharp.Forms {
         }
 
         private void Documents_ListChanged(object sender, ListChangedEventArgs e) {
-            if (this.TreeView != null) {
+            if (this.TreeView != null && e.ListChangedType == ListChangedType.ItemAdded) {
                 Document doc = this.CodePill.Documents.ElementAt(e.NewIndex);
                 var node = this.TreeView.Nodes.Add(doc.Title);
                 node.Tag = doc;
@@ -323,6 +323,12 @@ namespace GoldenSharp.Forms {
             }
 
             this.UpdateTreeView();
+        }
+
+        private void _currentDocument_StateChanged(object sender, EventArgs e) {
+            if (this.StateChanged != null) {
+                this.StateChanged(sender, e);
+            }
         }
 
         private void _currentDocument_TextChanged(object sender, HistoryPositionArgs e) {
