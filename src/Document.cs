@@ -225,10 +225,10 @@ namespace GoldenSharp
             int lineCount;
             string lines;
             // The returned count is needed below to map error lines back to the editor.
-            lineCount = DecodeLines(out lines);
+            lineCount = PrependUsings(out lines);
             // The assembly-info source is passed as the first source text, and each source text is
             // compiled as a file of its own.
-            var compilerResults = provider.CompileAssemblyFromSource(cp, GetAssembly(), lines);
+            var compilerResults = provider.CompileAssemblyFromSource(cp, GetAssemblyInfo(), lines);
 
             if (Parameters.Icon != null && Parameters.Type != CompilationType.Library)
             {
@@ -254,7 +254,7 @@ namespace GoldenSharp
         /// <summary>
         /// Each %Name% placeholder in the template is replaced by the matching AssemblyInfo value.
         /// </summary>
-        private string GetAssembly()
+        private string GetAssemblyInfo()
         {
             return Resources.DefaultAssemblyInfo.Replace("%AssemblyCompany%",AssemblyInfo.AssemblyCompany)
             .Replace("%AssemblyConfiguration%",AssemblyInfo.AssemblyConfiguration)
@@ -267,7 +267,7 @@ namespace GoldenSharp
             .Replace("%AssemblyTrademark%",AssemblyInfo.AssemblyTrademark)
             .Replace("%AssemblyVersion%",AssemblyInfo.AssemblyVersion)+Environment.NewLine;
         }
-        private int DecodeLines(out string lines)
+        private int PrependUsings(out string lines)
         {
             HashSet<string> namespaces = new HashSet<string>();
             var assemblies = AppDomain.CurrentDomain.GetAssemblies();
