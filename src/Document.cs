@@ -222,10 +222,9 @@ namespace GoldenSharp
                     cp.LinkedResources.Add(Parameters.MainIcon);
                 }
             }
-            int lineCount;
             string lines;
             // The returned count is needed below to map error lines back to the editor.
-            lineCount = PrependUsings(out lines);
+            int lineCount = PrependUsings(out lines);
             // The assembly-info source is passed as the first source text, and each source text is
             // compiled as a file of its own.
             var compilerResults = provider.CompileAssemblyFromSource(cp, GetAssemblyInfo(), lines);
@@ -313,7 +312,7 @@ namespace GoldenSharp
         public void SetLines(string lines, int selectionStart)
         {
             // The text is split only on Environment.NewLine; a lone "\n" stays inside one line.
-            SetLines(lines.Split(new[] { Environment.NewLine }, StringSplitOptions.None).ToArray(), selectionStart);
+            SetLines(lines.Split(new[] { Environment.NewLine }, StringSplitOptions.None), selectionStart);
         }
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 
 using System.Windows.Forms;
 
@@ -52,7 +51,7 @@ namespace GoldenSharp.Common
         {
             // Splitting on Environment.NewLine with no options keeps empty lines, so "a\r\n\r\nb"
             // on Windows gives three lines.
-            SetLines(lines.Split(new[] { Environment.NewLine }, StringSplitOptions.None).ToArray(), selectionStart);
+            SetLines(lines.Split(new[] { Environment.NewLine }, StringSplitOptions.None), selectionStart);
         }
 
         public List<HistoryPositionArgs> History { get; set; }

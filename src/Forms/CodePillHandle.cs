@@ -300,14 +300,13 @@ namespace GoldenSharp.Forms {
             }
 
             this.TreeView.SuspendLayout();
-            TreeView tv = this.TreeView;
             foreach (Document doc in this.CodePill.Documents) {
-                var node = tv.Nodes.Add(doc.Title);
+                var node = this.TreeView.Nodes.Add(doc.Title);
                 node.Tag = doc;
             }
             // Selecting the first node makes the first document current through AfterSelect. There
             // is at least one document here, because the setter already read the first one.
-            this.TreeView.SelectedNode = tv.Nodes[0];
+            this.TreeView.SelectedNode = this.TreeView.Nodes[0];
             this.TreeView.ResumeLayout();
         }
 
